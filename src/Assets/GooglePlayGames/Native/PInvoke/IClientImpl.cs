@@ -1,0 +1,12 @@
+using System;
+
+namespace GooglePlayGames
+{
+    interface IClientImpl
+    {
+        GooglePlayGames.Native.PInvoke.PlatformConfiguration CreatePlatformConfiguration(GooglePlayGames.BasicApi.PlayGamesClientConfiguration clientConfig);
+        TokenClient CreateTokenClient(bool reset);
+        void GetPlayerStats(IntPtr apiClientPtr, Action<GooglePlayGames.BasicApi.CommonStatusCodes, GooglePlayGames.BasicApi.PlayerStats> callback);
+        void SetGravityForPopups(IntPtr apiClient, GooglePlayGames.BasicApi.Gravity gravity);
+    }
+}
