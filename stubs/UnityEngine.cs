@@ -111,7 +111,6 @@ namespace UnityEngine
 
         public Transform parent { set => value.children.Add(this); }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public void Rotate(Vector3 eulers) => eulerAngles = eulerAngles + eulers;
     }
