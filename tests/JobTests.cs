@@ -131,6 +131,8 @@ public class JobTests
         Assert.True(game.complete.activeSelf);
         Program.Command("restart");
         Assert.Equal("LEVEL 2", Object.FindObjectOfType<player>().l.text);
+        Assert.Equal("LEVEL 3", Game(5, 1, "level 2", "Finish", "wait 0.5", "restart").l.text);
+        Assert.Equal(5, PlayerPrefs.GetInt("level"));
     }
 
     [Fact]

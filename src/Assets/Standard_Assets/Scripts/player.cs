@@ -151,7 +151,7 @@ public class player : MonoBehaviour
 
         if (collision.gameObject.tag == "Finish")
         {
-            levelSelect.call = false;
+            levelSelect.level = (level + 2).ToString();
             collision.gameObject.GetComponent<Animator>().Play("keys");
             sound.clip = finishsound;
             sound.Play();
@@ -159,7 +159,7 @@ public class player : MonoBehaviour
             temp.transform.position = new Vector3(transform.position.x, collision.transform.position.y, transform.position.z);
             temp.transform.eulerAngles = new Vector3(-90, 0, 0);
 
-            PlayerPrefs.SetInt("level", level + 1);
+            PlayerPrefs.SetInt("level", System.Math.Max(PlayerPrefs.GetInt("level"), level + 1));
             print(PlayerPrefs.GetInt("level"));
             Invoke("restart", 0.5f);
         }
