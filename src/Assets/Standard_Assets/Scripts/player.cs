@@ -42,7 +42,7 @@ public class player : MonoBehaviour
         spin = new List<GameObject>();
         sound = GetComponent<AudioSource>();
         rb = GetComponent<Rigidbody>();
-        temp = Instantiate(prefab[0], new Vector3(0, 93, 0), Quaternion.identity) as GameObject;
+        temp = Instantiate(prefab[0], new Vector3(0, 93, 0), Quaternion.identity);
         temp.transform.parent = FindObjectOfType<rotator>().gameObject.transform;
 
 
@@ -63,7 +63,7 @@ public class player : MonoBehaviour
                 }
 
             }
-            temp = Instantiate(finish, new Vector3(0, i, 0), Quaternion.identity) as GameObject;
+            temp = Instantiate(finish, new Vector3(0, i, 0), Quaternion.identity);
             temp.transform.parent = FindObjectOfType<rotator>().gameObject.transform;
 
         }
@@ -84,7 +84,7 @@ public class player : MonoBehaviour
                     k++;
                 }
             }
-            temp = Instantiate(finish, new Vector3(0, i, 0), Quaternion.identity) as GameObject;
+            temp = Instantiate(finish, new Vector3(0, i, 0), Quaternion.identity);
             temp.transform.parent = FindObjectOfType<rotator>().gameObject.transform;
         }
         if (level > 60)
@@ -102,7 +102,7 @@ public class player : MonoBehaviour
                     k++;
                 }
             }
-            temp = Instantiate(finish, new Vector3(0, i, 0), Quaternion.identity) as GameObject;
+            temp = Instantiate(finish, new Vector3(0, i, 0), Quaternion.identity);
             temp.transform.parent = FindObjectOfType<rotator>().gameObject.transform;
         }
     }
@@ -123,7 +123,7 @@ public class player : MonoBehaviour
         if (collision.gameObject.tag == "key")
         {
             collision.gameObject.GetComponent<Animator>().Play("keys");
-            temp = Instantiate(particle) as GameObject;
+            temp = Instantiate(particle);
             temp.transform.position = new Vector3(transform.position.x, collision.transform.position.y, transform.position.z);
             temp.transform.eulerAngles = new Vector3(-90, 0, 0);
             Destroy(temp, 1f);
@@ -155,7 +155,7 @@ public class player : MonoBehaviour
             collision.gameObject.GetComponent<Animator>().Play("keys");
             sound.clip = finishsound;
             sound.Play();
-            temp = Instantiate(win) as GameObject;
+            temp = Instantiate(win);
             temp.transform.position = new Vector3(transform.position.x, collision.transform.position.y, transform.position.z);
             temp.transform.eulerAngles = new Vector3(-90, 0, 0);
 
