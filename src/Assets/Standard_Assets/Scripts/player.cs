@@ -12,7 +12,7 @@ public class player : MonoBehaviour
     Rigidbody rb;
     public int up;
     float i;
-    int j, k,m, level;
+    int j, spinCount,note, level;
     public Text l = null;
     AudioSource sound;
     public AudioClip fail, finishsound;
@@ -59,7 +59,7 @@ public class player : MonoBehaviour
                 if (i % 12 == 0)
                 {
                     spin.Add(temp);
-                    k++;
+                    spinCount++;
                 }
 
             }
@@ -81,7 +81,7 @@ public class player : MonoBehaviour
                 if (i % 5 == 0)
                 {
                     spin.Add(temp);
-                    k++;
+                    spinCount++;
                 }
             }
             temp = Instantiate(finish, new Vector3(0, i, 0), Quaternion.identity);
@@ -99,7 +99,7 @@ public class player : MonoBehaviour
                 if (i % 2 == 0)
                 {
                     spin.Add(temp);
-                    k++;
+                    spinCount++;
                 }
             }
             temp = Instantiate(finish, new Vector3(0, i, 0), Quaternion.identity);
@@ -108,7 +108,7 @@ public class player : MonoBehaviour
     }
     private void Update()
     {
-        for (j = 0; j < k; j++)
+        for (j = 0; j < spinCount; j++)
         {
             spin[j].gameObject.transform.Rotate(new Vector3(0, 10f * Time.deltaTime * 5f, 0));
 
@@ -127,14 +127,14 @@ public class player : MonoBehaviour
             temp.transform.position = new Vector3(transform.position.x, collision.transform.position.y, transform.position.z);
             temp.transform.eulerAngles = new Vector3(-90, 0, 0);
             Destroy(temp, 1f);
-            if (m == 35)
+            if (note == 35)
             {
-                m = 0;
+                note = 0;
             }
 
-            sound.clip = clips[m];
+            sound.clip = clips[note];
             sound.Play();
-            m++;
+            note++;
             rb.velocity = new Vector3(0, 6, 0);
 
         }
